@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -105,7 +106,7 @@ public class I18nUILabelPrefixSuffix : I18nBaseText
 		if (m_I18nKey.m_PrefixSuffixOrdering == PrefixSuffixOrder.CentrePrefixSuffix)
 			l_TranslatedText = m_Text + l_PrefixCustomText + l_PrefixText + l_SuffixCustomText + l_SuffixText;
 		else if (m_I18nKey.m_PrefixSuffixOrdering == PrefixSuffixOrder.CentreSuffixPrefix)
-			l_TranslatedText = m_Text + l_SuffixCustomText + l_SuffixText + l_SuffixCustomText + l_PrefixText;
+			l_TranslatedText = m_Text + l_SuffixCustomText + l_SuffixText + l_PrefixCustomText + l_PrefixText;
 		else if (m_I18nKey.m_PrefixSuffixOrdering == PrefixSuffixOrder.PrefixCentreSuffix)
 			l_TranslatedText = l_PrefixText + l_PrefixCustomText + m_Text + l_SuffixCustomText + l_SuffixText;
 		else if (m_I18nKey.m_PrefixSuffixOrdering == PrefixSuffixOrder.PrefixSuffixCentre)
@@ -243,8 +244,9 @@ public class I18nUILabelPrefixSuffix : I18nBaseText
 		get
 		{
 			int l_IntValue = Int32.MinValue;
-			// On failure TryParse sets 0, replacing the MinValue default.
-			Int32.TryParse(Text, out l_IntValue);
+			// Group separators, as the setter writes them, are allowed. On failure TryParse sets 0,
+			// replacing the MinValue default.
+			Int32.TryParse(Text, NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out l_IntValue);
 			return l_IntValue;
 		}
 		set

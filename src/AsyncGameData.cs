@@ -1,0 +1,7 @@
+/// <summary>
+/// The multiplayer game being played.
+/// </summary>
+public class AsyncGameData
+{
+	public string m_ZoneNameBeingPlayed;
+}

@@ -1,0 +1,6 @@
+public enum TextCase
+{
+	None,
+	Upper,
+	Lower,
+}
