@@ -100,7 +100,7 @@ public static class ItemSelectScene
 		PrintSlots(l_Manager);
 
 		Console.WriteLine("-- Three picks on a two-slot bar:");
-		l_Manager.ItemSelected(l_Cards[2]);
+		l_Manager.ItemSelected(l_Cards[0]);
 		l_Manager.ItemSelected(l_Cards[5]);
 		l_Manager.ItemSelected(l_Cards[1]);
 		SceneBuilder.Run(1f);
@@ -109,7 +109,7 @@ public static class ItemSelectScene
 		Console.WriteLine("-- Tap on the first slot, then another pick:");
 		l_Manager.m_ChosenItemIcons[0].gameObject.SendMessage("OnClick");
 		PrintSlots(l_Manager);
-		l_Manager.ItemSelected(l_Cards[0]);
+		l_Manager.ItemSelected(l_Cards[2]);
 		PrintSlots(l_Manager);
 		PrintCards(l_Manager);
 

@@ -7,10 +7,83 @@ using UnityEngine;
 /// </summary>
 public static class LevelScene
 {
+	private static Camera s_Camera;
+	private static InGameItemManager s_Bar;
+	private static UnitCreep[] s_Creeps;
+
+	/// <summary>
+	/// The level with three creeps and a two-slot bar holding ItemSelectScreenManager.Items.
+	/// </summary>
+	public static void Start()
+	{
+		s_Camera = BuildGround();
+		s_Creeps = new UnitCreep[] { AddCreep("Creep1", -1f, 0f, 0.3f), AddCreep("Creep2", 1f, 0f, 0.3f), AddCreep("Creep3", 0f, 7f, 0.3f) };
+		s_Creeps[0].m_Health = 4f;
+		s_Bar = BuildItemBar(ItemPrefabs.Build(), 2);
+		PrintCreeps();
+	}
+
+	/// <summary>
+	/// With the pot of gold in slot 1 and the hail storm in slot 2: a tap on the pot of gold, the
+	/// hail storm dragged onto two creeps, then once over nothing; then frames until the pot ends.
+	/// </summary>
+	public static void Play()
+	{
+		Console.WriteLine("-- Tap on the pot of gold:");
+		Tap(s_Bar, 1);
+		Console.WriteLine("-- Hail storm dragged onto Creep1 and Creep2:");
+		PressDragAndRelease(s_Bar, 2, s_Camera, 3f, -5f, 0f, 0f);
+		PrintCreeps();
+		Console.WriteLine("-- Hail storm let go over nothing:");
+		PressDragAndRelease(s_Bar, 2, s_Camera, 0f, 0f, 5.5f, 0f);
+		PrintCreeps();
+		SceneBuilder.Run(10f);
+		Console.WriteLine("-- The pot of gold has run out:");
+		PrintCreeps();
+	}
+
+	/// <summary>
+	/// A level resumed from a saved game with the honey pot and the fire wall, both dragged onto
+	/// the creeps; frames run until their effects end.
+	/// </summary>
+	public static void PlayFromSavedGame()
+	{
+		ItemSelectScene.Build(ItemPrefabs.Build(), 2).PopulateSelectedItemsFromSaveGame(new SiegecraftTDGameSave { m_SelectedItemsForLevel = new ItemType[] { ItemType.HoneyPot, ItemType.FireWall } });
+		Host.Reset();
+		Start();
+		Console.WriteLine("-- Honey pot dragged onto Creep1 and Creep2:");
+		PressDragAndRelease(s_Bar, 1, s_Camera, 0f, -5f, 0f, 0f);
+		SceneBuilder.Run(1f);
+		PrintCreeps();
+		Console.WriteLine("-- Fire wall dragged onto them:");
+		PressDragAndRelease(s_Bar, 2, s_Camera, 0f, -5f, 0f, 0f);
+		SceneBuilder.Run(3f);
+		PrintCreeps();
+		SceneBuilder.Run(5f);
+		Console.WriteLine("-- Both have ended:");
+		PrintCreeps();
+	}
+
+	private static void PrintCreeps()
+	{
+		for (int i = 0; i < s_Creeps.Length; i++)
+			Console.WriteLine("  Creep" + (i + 1) + ": " + (s_Creeps[i] == null ? "killed" : "health " + s_Creeps[i].m_Health + ", speed " + s_Creeps[i].CurrentSpeed.ToString("0.00")));
+		Console.WriteLine("  Resources: " + GameControl.gameControl.m_Resources + ", gain multiplier " + GameControl.m_ResourceGainMultiplier);
+	}
+
+	/// <summary>
+	/// A tap on a slot's button: the widget sends the press, then the click.
+	/// </summary>
+	public static void Tap(InGameItemManager a_Bar, int a_Slot)
+	{
+		a_Bar.gameObject.SendMessage("Item" + a_Slot + "OnPress");
+		a_Bar.gameObject.SendMessage("Item" + a_Slot + "OnClick");
+		Host.RunFrame(1f / 30f);
+	}
 	public static Camera BuildGround()
 	{
 		BoxCollider l_Ground = new GameObject("Ground").AddComponent<BoxCollider>();
-		l_Ground.size = new Vector3(100f, 1f, 100f);
+		l_Ground.size = new Vector3(10f, 1f, 16f);
 		l_Ground.transform.position = new Vector3(0f, -0.5f, 0f);
 
 		GameObject l_CameraObject = new GameObject("Camera");
@@ -38,11 +111,12 @@ public static class LevelScene
 	/// <summary>
 	/// The bar reads ItemSelectScreenManager.Items when it wakes.
 	/// </summary>
-	public static InGameItemManager BuildItemBar(BaseItem[] a_Prefabs, int a_SlotCount)
+	public static InGameItemManager BuildItemBar(BaseItem[] a_Prefabs, int a_SlotCount, bool a_ShowEmptyItemButtons = false)
 	{
 		GameObject l_Bar = new GameObject("ItemBar");
 		l_Bar.SetActive(false);
 		InGameItemManager l_Manager = l_Bar.AddComponent<InGameItemManager>();
+		l_Manager.m_ShowEmptyItemButtons = a_ShowEmptyItemButtons;
 		l_Manager.m_BaseItemPrefabs = a_Prefabs;
 		l_Manager.m_InGameItemDetails = new InGameItemDetails[a_SlotCount];
 		for (int i = 0; i < a_SlotCount; i++)

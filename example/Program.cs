@@ -3,6 +3,22 @@
 using System;
 using UnityEngine;
 
+Console.WriteLine("== Intro ==");
+Host.Reset();
+IntroScene.Play();
+
+Console.WriteLine("== Language popup ==");
+Host.Reset();
+LanguageScene.Play();
+
 Console.WriteLine("== Item select screen ==");
 Host.Reset();
 ItemSelectScene.Play();
+
+Console.WriteLine("== Level ==");
+Host.Reset();
+LevelScene.Start();
+LevelScene.Play();
+
+Console.WriteLine("== Level from a saved game ==");
+LevelScene.PlayFromSavedGame();
