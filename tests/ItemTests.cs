@@ -78,6 +78,12 @@ public class ItemTests : EngineTest
 		LevelScene.PressDragAndRelease(l_Bar, 1, m_Camera, 0f, 0f, 5.5f, 0f);
 		Assert.Equal(96f, l_Creep.m_Health);
 		Assert.True(CameraControl.s_ControlActive);
+
+		Host.SetMouseButton(0, true);
+		Host.RunFrame(0.1f);
+		LevelScene.PointAt(m_Camera, 3f, 0f);
+		Host.RunFrame(0.1f);
+		Assert.Equal("(2.5, 20.0, 0.0)", m_Camera.transform.position.ToString());
 	}
 
 	[Fact]

@@ -53,11 +53,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// True on the one frame after the button is let go.
+		/// True on the one frame after the button is let go, while it is not held again.
 		/// </summary>
 		public static bool GetMouseButtonUp(int a_Button)
 		{
-			return s_Released[a_Button];
+			return s_Released[a_Button] && !s_Held[a_Button];
 		}
 
 		internal static void BeginFrame()
