@@ -15,10 +15,12 @@ Console.WriteLine("== Item select screen ==");
 Host.Reset();
 ItemSelectScene.Play();
 
-Console.WriteLine("== Level ==");
+Console.WriteLine("== Level, with the video recorder ==");
 Host.Reset();
 LevelScene.Start();
+RecordingScene.Start();
 LevelScene.Play();
+RecordingScene.Play();
 
 Console.WriteLine("== Level from a saved game ==");
 LevelScene.PlayFromSavedGame();
