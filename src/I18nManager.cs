@@ -13,7 +13,7 @@ public static class I18nManager
 	public static event Action OnLanguageChanged;
 	private static void OnLanguageChangedEvent() { if (OnLanguageChanged != null) { OnLanguageChanged(); } }
 	
-	public const string DEFAULT_LANGUAGE = "English";
+	private const string DEFAULT_LANGUAGE = "English";
 	private const string LANGUAGE_PLAYER_PREFS_KEY = "I18nLanguage";
 	private const string NULL_TAG = "I18N_NULL_TAG";
 	
