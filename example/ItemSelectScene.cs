@@ -82,8 +82,8 @@ public static class ItemSelectScene
 	}
 
 	/// <summary>
-	/// The screen with the six items and a two-slot bar: a tap on a locked card, three picks (the
-	/// third dropped), the first slot emptied, another pick, then Next into the level.
+	/// The screen with the six items and a two-slot bar: every card is locked, so a tap on a card
+	/// and on its purchase button pick nothing; then Next with no picks into the level.
 	/// </summary>
 	public static void Play()
 	{
@@ -98,20 +98,6 @@ public static class ItemSelectScene
 		l_Cards[0].gameObject.SendMessage("ItemSelected");
 		l_Cards[0].gameObject.SendMessage("PurchaseItem");
 		PrintSlots(l_Manager);
-
-		Console.WriteLine("-- Three picks on a two-slot bar:");
-		l_Manager.ItemSelected(l_Cards[0]);
-		l_Manager.ItemSelected(l_Cards[5]);
-		l_Manager.ItemSelected(l_Cards[1]);
-		SceneBuilder.Run(1f);
-		PrintSlots(l_Manager);
-
-		Console.WriteLine("-- Tap on the first slot, then another pick:");
-		l_Manager.m_ChosenItemIcons[0].gameObject.SendMessage("OnClick");
-		PrintSlots(l_Manager);
-		l_Manager.ItemSelected(l_Cards[2]);
-		PrintSlots(l_Manager);
-		PrintCards(l_Manager);
 
 		Console.WriteLine("-- Next:");
 		l_Manager.gameObject.SendMessage("NextOnClick");

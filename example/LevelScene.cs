@@ -20,7 +20,21 @@ public static class LevelScene
 		s_Creeps = new UnitCreep[] { AddCreep("Creep1", -1f, 0f, 0.3f), AddCreep("Creep2", 1f, 0f, 0.3f), AddCreep("Creep3", 0f, 7f, 0.3f) };
 		s_Creeps[0].m_Health = 4f;
 		s_Bar = BuildItemBar(ItemPrefabs.Build(), 2);
+		string l_Slots = string.Empty;
+		foreach (InGameItemDetails l_Details in s_Bar.m_InGameItemDetails)
+			l_Slots += "[" + (l_Details.m_ItemRoot.activeSelf ? l_Details.m_ItemSprite.spriteName : "hidden") + "] ";
+		Console.WriteLine("  Item bar: " + l_Slots);
 		PrintCreeps();
+	}
+
+	/// <summary>
+	/// The level resumed from a saved game that holds the given items.
+	/// </summary>
+	public static void StartFromSavedGame(params ItemType[] a_Items)
+	{
+		ItemSelectScene.Build(ItemPrefabs.Build(), 2).PopulateSelectedItemsFromSaveGame(new SiegecraftTDGameSave { m_SelectedItemsForLevel = a_Items });
+		Host.Reset();
+		Start();
 	}
 
 	/// <summary>
@@ -48,9 +62,7 @@ public static class LevelScene
 	/// </summary>
 	public static void PlayFromSavedGame()
 	{
-		ItemSelectScene.Build(ItemPrefabs.Build(), 2).PopulateSelectedItemsFromSaveGame(new SiegecraftTDGameSave { m_SelectedItemsForLevel = new ItemType[] { ItemType.HoneyPot, ItemType.FireWall } });
-		Host.Reset();
-		Start();
+		StartFromSavedGame(ItemType.HoneyPot, ItemType.FireWall);
 		Console.WriteLine("-- Honey pot dragged onto Creep1 and Creep2:");
 		PressDragAndRelease(s_Bar, 1, s_Camera, 0f, -5f, 0f, 0f);
 		SceneBuilder.Run(1f);

@@ -15,9 +15,12 @@ Console.WriteLine("== Item select screen ==");
 Host.Reset();
 ItemSelectScene.Play();
 
-Console.WriteLine("== Level, with the video recorder ==");
+Console.WriteLine("== Level reached from Next ==");
 Host.Reset();
 LevelScene.Start();
+
+Console.WriteLine("== Level from a saved game, with the video recorder ==");
+LevelScene.StartFromSavedGame(ItemType.PotOfGold, ItemType.HailStorm);
 RecordingScene.Start();
 LevelScene.Play();
 RecordingScene.Play();

@@ -40,12 +40,12 @@ public static class RecordingScene
 	}
 
 	/// <summary>
-	/// The state, the SDK's flags, the Videos label and the buttons shown, when any changed.
+	/// The state, the SDK's flags and the buttons shown, when any changed.
 	/// </summary>
 	private static void PrintIfChanged()
 	{
 		Transform l_Parent = KamcordManager.Instance.transform;
-		string l_Line = KamcordManager.Instance.m_CurrentState + " | recording " + Kamcord.isRecording + ", paused " + Kamcord.isPaused + " | [" + l_Parent.GetComponentInChildren<UILabel>().text + "] | buttons:";
+		string l_Line = KamcordManager.Instance.m_CurrentState + " | recording " + Kamcord.isRecording + ", paused " + Kamcord.isPaused + " | buttons:";
 		for (int i = 0; i < l_Parent.childCount; i++)
 			l_Line += l_Parent.GetChild(i).gameObject.activeSelf ? " " + l_Parent.GetChild(i).name : string.Empty;
 		if (l_Line != s_Printed)

@@ -1,5 +1,5 @@
 // Stand-in for the Kamcord video recorder SDK. It records nothing: it keeps whether it is recording or
-// paused and the settings it was given, and logs each call. Its views tell the listeners that they
+// paused and the settings that are read back, and logs each call. Its views tell the listeners that they
 // appeared; the other callbacks are the host's to call.
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,13 +32,9 @@ public static class Kamcord
 	public static string backgroundSound { get; private set; }
 	public static bool automaticAudioRecordingOff { get; private set; }
 	public static string defaultTitle { get; private set; }
-	public static YouTubeVideoCategory youTubeVideoCategory { get; private set; }
 	public static string youTubeDescription { get; private set; }
-	public static string youTubeTags { get; private set; }
 	public static string facebookAppID { get; private set; }
 	public static string facebookTitle { get; private set; }
-	public static string facebookCaption { get; private set; }
-	public static string facebookDescription { get; private set; }
 
 	public static void AddListener(KamcordCallbackInterface a_Listener)
 	{
@@ -111,14 +107,12 @@ public static class Kamcord
 	public static void SetYouTubeVideoCategory(YouTubeVideoCategory a_Category)
 	{
 		Debug.Log("Kamcord: SetYouTubeVideoCategory [" + a_Category + "]");
-		youTubeVideoCategory = a_Category;
 	}
 
 	public static void SetYouTubeSettings(string a_Description, string a_Tags)
 	{
 		Debug.Log("Kamcord: SetYouTubeSettings [" + a_Tags + "]");
 		youTubeDescription = a_Description;
-		youTubeTags = a_Tags;
 	}
 
 	public static void SetFacebookAppID(string a_AppID)
@@ -131,14 +125,12 @@ public static class Kamcord
 	{
 		Debug.Log("Kamcord: SetFacebookSettings [" + a_Title + "]");
 		facebookTitle = a_Title;
-		facebookCaption = a_Caption;
-		facebookDescription = a_Description;
 	}
 
 	internal static void Clear()
 	{
 		s_Listeners.Clear();
 		isRecording = isPaused = automaticAudioRecordingOff = false;
-		backgroundSound = defaultTitle = youTubeDescription = youTubeTags = facebookAppID = facebookTitle = facebookCaption = facebookDescription = null;
+		backgroundSound = defaultTitle = youTubeDescription = facebookAppID = facebookTitle = null;
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,7 @@ public abstract class EngineTest : IDisposable
 		ItemSelectScreenManager.Items = null;
 		GameLevelAsyncManager.m_AsyncGameData = null;
 		LevelSelectScreenManager.m_LevelToLoad = new LevelData { m_SceneToLoad = "scLevel01", m_LevelID = 1, m_LevelName = "Green Fields" };
+		typeof(KamcordManager).GetField("startBGMusic", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Console.SetOut(m_Log);
 	}
 

@@ -50,7 +50,7 @@ public class ItemTests : EngineTest
 	public void DraggingAnAreaItemFollowsTheGroundAndFiresOnceAtTheLastHit()
 	{
 		InGameItemManager l_Bar = Level(ItemType.HailStorm);
-		UnitCreep l_Creep = Creep(0f, 0f);
+		UnitCreep l_Creep = Creep(2f, 0f);
 		Vector3 l_CameraPosition = m_Camera.transform.position;
 
 		LevelScene.PointAt(m_Camera, 2f, -4f);

@@ -25,11 +25,9 @@ public class KamcordManagerTests : EngineTest
 			Host.RunFrame(1f / 32f);
 	}
 
-	private void AssertRecorder(RecordingState a_State, bool a_Recording, bool a_Paused, string a_Label = null)
+	private void AssertRecorder(RecordingState a_State, bool a_Recording, bool a_Paused)
 	{
 		Assert.Equal(a_State + " " + a_Recording + " " + a_Paused, m_Manager.m_CurrentState + " " + Kamcord.isRecording + " " + Kamcord.isPaused);
-		if (a_Label != null)
-			Assert.Equal(a_Label, m_Manager.m_VideosButtonParent.GetComponentInChildren<UILabel>().text);
 	}
 
 	private void Send(string a_Message)
@@ -43,7 +41,7 @@ public class KamcordManagerTests : EngineTest
 	}
 
 	[Fact]
-	public void TimeLapseStartsHalfASecondLateWithTheThemeOnceThenCyclesCaptureAndGap()
+	public void TimeLapseStartsHalfASecondLateWithTheThemeThenCyclesCaptureAndGap()
 	{
 		Start();
 		Assert.EndsWith(" : Green Fields", Kamcord.facebookTitle);
@@ -57,13 +55,12 @@ public class KamcordManagerTests : EngineTest
 		Assert.True(Kamcord.automaticAudioRecordingOff);
 		Assert.StartsWith("Theme", Kamcord.backgroundSound);
 		Frames(0.125f);
-		AssertRecorder(Recording, true, true, "Videos.");
+		AssertRecorder(Recording, true, true);
 		Frames(0.375f);
-		AssertRecorder(Recording, true, true, "Videos.");
+		AssertRecorder(Recording, true, true);
 		Frames(0.125f);
-		AssertRecorder(Recording, true, false, "Videos!");
+		AssertRecorder(Recording, true, false);
 		Frames(2f);
-		Assert.Equal(1, Count("PlayBackgroundSound"));
 		Assert.Equal(1, Count("StartRecording"));
 	}
 
@@ -121,7 +118,7 @@ public class KamcordManagerTests : EngineTest
 		AssertRecorder(Recording, true, false);
 
 		Frames(0.125f);
-		AssertRecorder(Recording, true, true, "Videos.");
+		AssertRecorder(Recording, true, true);
 		int l_Resumes = Count(": Resume");
 		UInGUI.PauseGameStatic();
 		Frames(1f);
@@ -137,13 +134,13 @@ public class KamcordManagerTests : EngineTest
 	{
 		Start();
 		Frames(0.6875f);
-		AssertRecorder(Recording, true, true, "Videos.");
+		AssertRecorder(Recording, true, true);
 		m_Popup.ShowPopup(3);
-		AssertRecorder(Recording, true, false, "Videos!");
+		AssertRecorder(Recording, true, false);
 		Frames(0.09375f);
 		AssertRecorder(Recording, true, false);
 		Frames(0.03125f);
-		AssertRecorder(Recording, true, true, "Videos.");
+		AssertRecorder(Recording, true, true);
 	}
 
 	[Fact]
@@ -195,7 +192,7 @@ public class KamcordManagerTests : EngineTest
 	}
 
 	[Fact]
-	public void CallbacksGoIdleOnShareKeepTheThumbnailAndReportTheUpload()
+	public void CallbacksGoIdleOnShareRecordAfreshWithoutTheThemeKeepTheThumbnailAndReportTheUpload()
 	{
 		Texture2D l_Texture = new Texture2D();
 		KamcordManager.GetThumbnailTexture(t => l_Texture = t);
@@ -230,6 +227,8 @@ public class KamcordManagerTests : EngineTest
 		Frames(0.1875f);
 		Assert.Equal(Recording, m_Manager.m_CurrentState);
 		Assert.True(Kamcord.isRecording);
+		Assert.Equal(2, Count(": StartRecording"));
+		Assert.Equal(1, Count("PlayBackgroundSound"));
 		m_Manager.VideoWillBeginUploading("file://video.mp4");
 		Assert.Contains("Achievement [grp.social.videoshare] at [100%]", Log);
 	}

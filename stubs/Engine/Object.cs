@@ -167,8 +167,13 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>
+		/// Only objects active in the hierarchy are searched, this one included.
+		/// </summary>
 		public T GetComponentInChildren<T>() where T : Component
 		{
+			if (!activeInHierarchy)
+				return null;
 			T l_Found = GetComponent<T>();
 			foreach (Transform l_Child in transform.m_Children)
 			{
