@@ -9,7 +9,7 @@ public class AreaOfEffectItem : BaseItem
 {
 	public float m_AreaOfEffectSize = 5f;
 	
-	private bool m_HitPositionValid;
+	protected bool m_HitPositionValid;
 	private Vector3 m_LastHitPosition;
 	
 	public override void UseItem( )

@@ -61,12 +61,14 @@ public class DurationAOECreepSlowItem : AreaOfEffectItem
 	}
 	
 	/// <summary>
-	/// Only clears the drag indicator. The object must outlive the drag for the coroutine, and
-	/// DeleteItemNow removes it once the effect ends.
+	/// Clears the drag indicator. The object must outlive the drag for the coroutine, and
+	/// DeleteItemNow removes it once the effect ends, or at once when the release hit nothing.
 	/// </summary>
 	protected override void DestroyItem( )
 	{
 		GameControl.gameControl.SetDragNDrop( false );
+		if (!m_HitPositionValid)
+			DeleteItemNow();
 	}
 	
 	private void DeleteItemNow( )

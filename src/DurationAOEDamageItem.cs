@@ -58,12 +58,14 @@ public class DurationAOEDamageItem : AreaOfEffectItem
 	}
 	
 	/// <summary>
-	/// Only clears the drag indicator. The object must outlive the drag for the coroutine, and
-	/// DeleteItemNow removes it at the end.
+	/// Clears the drag indicator. The object must outlive the drag for the coroutine, and
+	/// DeleteItemNow removes it at the end, or at once when the release hit nothing.
 	/// </summary>
 	protected override void DestroyItem()
 	{
 		GameControl.gameControl.SetDragNDrop(false);
+		if (!m_HitPositionValid)
+			DeleteItemNow();
 	}
 	
 	private void DeleteItemNow()

@@ -163,6 +163,7 @@ public class IntroVideoController : MonoBehaviour
 		// With no intro video, the sequence ends after the same short gap.
 		if (m_IntroVideo == null)
 		{
+			m_VideoState = CurrentVideo.WaitingForIntro;
 			m_VideoGameObject.SetActive(false);
 			yield return new WaitForSeconds(delay);
 			

@@ -379,6 +379,8 @@ public class KamcordManager : MonoBehaviour, KamcordCallbackInterface
 
             // Set time recorded to 0.
             m_TotalRecordTime = 0f;
+            // A new recording captures from its start, whatever phase the last one stopped in.
+            m_RecordingOn = true;
 
             // RecordingState.
             m_CurrentState = RecordingState.Recording;
@@ -400,10 +402,12 @@ public class KamcordManager : MonoBehaviour, KamcordCallbackInterface
     }
     private void ResumeRecording(bool a_SetState = true)
     {
-        // Accepts Paused, or Recording during the gap phase. m_RecordingOn is not changed here.
+        // Accepts Paused, or Recording during the gap phase. Either way capture runs again, so the
+        // cycle is back in its capture phase.
         if (m_CurrentState == RecordingState.Paused || (m_CurrentState == RecordingState.Recording && !m_RecordingOn))
         {
             Kamcord.Resume();
+            m_RecordingOn = true;
             if (a_SetState)
             {
                 m_CurrentState = RecordingState.Recording;
@@ -520,16 +524,18 @@ public class KamcordManager : MonoBehaviour, KamcordCallbackInterface
         yield return www;
         if (string.IsNullOrEmpty(www.error))
         {
+            Texture2D t;
             try
             {
-                Texture2D t = www.texture;
-                a_Callback(t);
+                t = www.texture;
             }
             catch (Exception e)
             {
                 Debug.LogWarning("Exception thrown trying to load thumbnail. Exception:\n" + e);
                 a_Callback(null);
+                yield break;
             }
+            a_Callback(t);
         }
         else
         {

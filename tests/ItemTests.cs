@@ -98,7 +98,7 @@ public class ItemTests : EngineTest
 	}
 
 	[Fact]
-	public void FireWallHitsSixTimesOverFiveSecondsThenGoes()
+	public void FireWallHitsSixTimesOverFiveSecondsThenGoesAndGoesAtOnceLetGoOverNothing()
 	{
 		InGameItemManager l_Bar = Level(ItemType.FireWall);
 		UnitCreep l_Creep = Creep(0f, 0f);
@@ -108,10 +108,14 @@ public class ItemTests : EngineTest
 		SceneBuilder.Run(6f);
 		Assert.Equal(94f, l_Creep.m_Health);
 		Assert.True(Object.FindObjectOfType(typeof(DurationAOEDamageItem)) == null);
+
+		LevelScene.PressDragAndRelease(l_Bar, 1, m_Camera, 0f, 0f, 5.5f, 0f);
+		Assert.Equal(94f, l_Creep.m_Health);
+		Assert.True(Object.FindObjectOfType(typeof(DurationAOEDamageItem)) == null);
 	}
 
 	[Fact]
-	public void HoneyPotSlowsCreepsInTheAreaUntilTwoTicksAfterTheLast()
+	public void HoneyPotSlowsCreepsInTheAreaUntilTwoTicksAfterTheLastAndGoesAtOnceLetGoOverNothing()
 	{
 		InGameItemManager l_Bar = Level(ItemType.HoneyPot);
 		UnitCreep l_Inside = Creep(0f, 0f, 0.4f);
@@ -123,6 +127,10 @@ public class ItemTests : EngineTest
 		Assert.True(Object.FindObjectOfType(typeof(DurationAOECreepSlowItem)) == null);
 		SceneBuilder.Run(1f);
 		Assert.Equal(0.4f, l_Inside.CurrentSpeed, 3);
+
+		LevelScene.PressDragAndRelease(l_Bar, 1, m_Camera, 0f, 0f, 5.5f, 0f);
+		Assert.Equal(0.4f, l_Inside.CurrentSpeed, 3);
+		Assert.True(Object.FindObjectOfType(typeof(DurationAOECreepSlowItem)) == null);
 	}
 
 	[Fact]
