@@ -42,7 +42,7 @@ public class ItemSelectScreenManager : MonoBehaviour
 			itemSelectionInstance.SetupItemSelection(item);
 		}
 
-		// Setup the opt.ional items.
+		// Setup the optional items.
 		for (int i = 0; i < m_ChosenItemIcons.Length; i++)
 		{
 			// Each slot gets its own index, so ItemDeselected knows which slot was pressed.
